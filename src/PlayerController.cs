@@ -89,6 +89,9 @@ public class PlayerController : MonoBehaviour
         // Mouse yaw starts from the spawn rotation, so the first frame does not snap the player to
         // yaw 0.
         targetMousePos.x = transform.rotation.eulerAngles.y;
+
+        // Nobody holds the cursor at the start, so CursorManager hides and locks it here.
+        TogglePause(false);
     }
 
 	void Update () {

@@ -34,9 +34,10 @@ public class UIInventoryItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
             -Mathf.RoundToInt(rectTransform.anchoredPosition.y / cellSize.y)
         );
         // Dropping the item even partly outside the grid throws it out in front of the camera, and
-        // its widget is destroyed.
+        // its widget leaves the window's list and is destroyed.
         if (Player.instance.inventory.IsOutsideBounds(new RectInt(newPos, item.shape.size))) { // Nice try
             Player.instance.inventory.DropItem(item, Player.instance.camera.transform.TransformPoint(Vector3.forward), Player.instance.camera.transform.forward * 2);
+            UIInventory.instance.itemTemplate.items.Remove(this);
             Destroy(gameObject);
         } else if (Player.instance.inventory.IsSpaceOccupied(new RectInt(newPos, item.shape.size), item)) {
             // On a collision the widget goes back to the cell it was in when the drag started.

@@ -1,0 +1,6 @@
+// Stand-in for the Unity engine.
+namespace UnityEngine;
+
+public class Behaviour : Component {
+    public bool enabled = true;
+}

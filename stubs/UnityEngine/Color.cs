@@ -1,0 +1,15 @@
+// Stand-in for the Unity engine.
+namespace UnityEngine;
+
+public struct Color {
+    public float r, g, b, a;
+
+    public Color(float r, float g, float b, float a) {
+        this.r = r;
+        this.g = g;
+        this.b = b;
+        this.a = a;
+    }
+
+    public static Color white => new Color(1, 1, 1, 1);
+}

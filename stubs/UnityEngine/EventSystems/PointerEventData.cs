@@ -1,0 +1,6 @@
+// Stand-in for the Unity engine.
+namespace UnityEngine.EventSystems;
+
+public class PointerEventData {
+    public Vector2 position;
+}

@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine.
+namespace UnityEngine;
+
+public struct RaycastHit {
+    public Collider collider;
+    public Vector3 point;
+    public float distance;
+}

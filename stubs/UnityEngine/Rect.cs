@@ -1,0 +1,6 @@
+// Stand-in for the Unity engine.
+namespace UnityEngine;
+
+public struct Rect {
+    public Vector2 size;
+}

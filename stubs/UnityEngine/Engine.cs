@@ -11,7 +11,8 @@ public static class Engine {
     public static void Frame() {
         Time.time += Time.deltaTime;
         foreach (var gameObject in objects.ToArray())
-            gameObject.Wake();
+            if (gameObject.transform.parent == null)
+                gameObject.Wake();
         foreach (var behaviour in Live<MonoBehaviour>())
             if (Due(behaviour) && !behaviour.started) {
                 behaviour.started = true;

@@ -184,7 +184,8 @@ public static class Example {
     }
 
     static void Print() {
-        Transform body = player.transform, eye = player.GetComponent<Player>().camera.transform;
+        var owner = player.GetComponent<Player>();
+        Transform body = player.transform, eye = owner.camera.transform;
         var controller = player.GetComponent<CharacterController>();
         var walker = player.GetComponent<PlayerController>();
         Console.WriteLine($"player {body.position} yaw {body.rotation.eulerAngles.y:F1} pitch {Signed(eye.localRotation.eulerAngles.x):F1} grounded {controller.isGrounded} crouching {walker.isCrouching} height {controller.height:F2} controller {On(controller.enabled)} camera height {eye.localPosition.y:F2} paused {walker.isPaused} cursor {(Cursor.visible ? "visible" : "hidden")} {Cursor.lockState}");
@@ -193,7 +194,7 @@ public static class Example {
         string looked = PlayerInteract.highlight ? $"{PlayerInteract.highlight.name} \"{highlight.label.text}\" box {(Vector2)box.position} size {box.sizeDelta}" : "none";
         string carried = Liftable.carriedPickup ? Liftable.carriedPickup.name : "none";
         Console.WriteLine($"highlight {looked} carried {carried} crate {crate.transform.position} velocity {crate.GetComponent<Rigidbody>().velocity}");
-        var places = items.Select(item => player.GetComponent<Player>().inventory.items.Contains(item) ? $"{item.name} {item.shape.position}" : $"{item.name} in the world {item.transform.position} velocity {item.GetComponent<Rigidbody>().velocity}");
+        var places = items.Select(item => owner.inventory.items.Contains(item) ? $"{item.name} {item.shape.position}" : $"{item.name} in the world {item.transform.position} velocity {item.GetComponent<Rigidbody>().velocity}");
         var widgets = window.itemTemplate.items.Select(widget => $"{widget.icon.sprite.name} {widget.rectTransform.anchoredPosition} {widget.rectTransform.sizeDelta}");
         Console.WriteLine($"window {(window.open ? "open" : "closed")} items {string.Join(", ", places)} widgets {string.Join(", ", widgets)}");
     }

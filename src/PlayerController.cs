@@ -188,9 +188,7 @@ public class PlayerController : MonoBehaviour
         else
             currentVelocity = controlVector;
 
-        // Position is moved by velocity*0.1 each frame rather than by deltaTime, so noclip speed
-        // depends on frame rate.
-        transform.position += currentVelocity * 0.1f;
+        transform.position += currentVelocity * Time.deltaTime;
     }
 
     private void MovementControls() {

@@ -17,14 +17,15 @@ public class PlayerStepper : MonoBehaviour {
                 Step();
                 inAir = false;
             }
-            // Distance is only added while grounded. lastPos is not updated in the air, so the
-            // first grounded frame adds the whole jump distance.
+            // Distance is only added while grounded. lastPos follows the player in the air, so a
+            // landing does not add the jump distance.
             curDist += Vector3.Distance(lastPos, transform.position);
             lastPos = transform.position;
             if (curDist >= stepDist)
                 Step();
         } else {
             inAir = true;
+            lastPos = transform.position;
         }
     }
 

@@ -17,14 +17,14 @@ public class UIInventory : UIWindow
     {
         // Each cell is the container size divided by the grid size, so the UI grid fills the
         // container exactly.
-        Vector2 cellSize = inventoryContainer.rect.size / (Vector2)PlayerInventory.size;
+        Vector2 cellSize = inventoryContainer.rect.size / PlayerInventory.size;
 
         foreach (Item item in Player.instance.inventory.items)
         {
             var ui = itemTemplate.InstantiateTemplate();
             // Grid y grows downward while the UI y axis grows upward, hence the -1.
-            ui.rectTransform.anchoredPosition = cellSize * (Vector2)item.shape.position * new Vector2(1,-1);
-            ui.rectTransform.sizeDelta = cellSize * (Vector2)item.shape.size;
+            ui.rectTransform.anchoredPosition = cellSize * item.shape.position * new Vector2(1,-1);
+            ui.rectTransform.sizeDelta = cellSize * item.shape.size;
 
             ui.icon.sprite = item.icon;
 

@@ -26,7 +26,7 @@ public class UIInventoryItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
     public void OnEndDrag(PointerEventData eventData)
     {
         icon.color = Color.white;
-        Vector2 cellSize = UIInventory.instance.inventoryContainer.rect.size / (Vector2)PlayerInventory.size;
+        Vector2 cellSize = UIInventory.instance.inventoryContainer.rect.size / PlayerInventory.size;
         // Rounding snaps the item to the nearest cell; y is negated back from UI up-axis to grid
         // rows.
         var newPos = new Vector2Int(
@@ -41,10 +41,10 @@ public class UIInventoryItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
             Destroy(gameObject);
         } else if (Player.instance.inventory.IsSpaceOccupied(new RectInt(newPos, item.shape.size), item)) {
             // On a collision the widget goes back to the cell it was in when the drag started.
-            rectTransform.anchoredPosition = (Vector2)(prevPos*new Vector2Int(1,-1)) * cellSize;
+            rectTransform.anchoredPosition = prevPos*new Vector2Int(1,-1) * cellSize;
         } else { // Let ourselves
             item.shape.position = newPos;
-            rectTransform.anchoredPosition = (Vector2)(newPos*new Vector2Int(1,-1)) * cellSize;
+            rectTransform.anchoredPosition = newPos*new Vector2Int(1,-1) * cellSize;
         }
     }
 }

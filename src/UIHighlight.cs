@@ -10,9 +10,6 @@ public class UIHighlight : MonoBehaviour {
         if (PlayerInteract.highlight != null) {
             group.alpha = 1;
             RectTransform rt = sprite.transform as RectTransform;
-            // This center value is computed but never used; the box is placed from the projected
-            // corners instead.
-            Vector2 center = PlayerInteract.cam.WorldToScreenPoint(PlayerInteract.highlight.transform.position);
             Vector3 max = PlayerInteract.highlight.bounds.max;
             Vector3 min = PlayerInteract.highlight.bounds.min;
             // All eight corners of the world bounds are projected, so the screen rectangle

@@ -29,7 +29,7 @@ public class PlayerInteract : MonoBehaviour {
 
                 if (currentInteractable != null) {
                     highlight = hit.collider;
-                    if (Input.GetKeyDown(KeyCode.E) && currentInteractable != null)
+                    if (Input.GetKeyDown(KeyCode.E))
                         currentInteractable.Interact(true);
                 }
             }

@@ -6,9 +6,9 @@ public class PlayerWeaponDrag : MonoBehaviour
     public float smoothing = 5;
     public float inertiaClamp = 0.05f;
 
-    Vector3 lastPos;
+    Vector3 restPos;
     private void Start() {
-        lastPos = transform.localPosition;
+        restPos = transform.localPosition;
     }
     void Update()
     {
@@ -18,7 +18,7 @@ public class PlayerWeaponDrag : MonoBehaviour
             float x = Mathf.Clamp(-Input.GetAxis("Mouse X") * intensity, -inertiaClamp, inertiaClamp);
             float y = Mathf.Clamp(-Input.GetAxis("Mouse Y") * intensity, -inertiaClamp, inertiaClamp);
             Vector3 inertia = new Vector3(x,y,0);
-            transform.localPosition = Vector3.Lerp(transform.localPosition, lastPos + inertia, Time.deltaTime * smoothing);
+            transform.localPosition = Vector3.Lerp(transform.localPosition, restPos + inertia, Time.deltaTime * smoothing);
         }
     }
 }
